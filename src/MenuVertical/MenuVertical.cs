@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.WebControls;
 using System.Web;
 
 namespace RalteNix.MenuVertical

@@ -5,9 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Mobile.Controls;
-using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
-using Microsoft.SharePoint.WebControls;
 using Label = Microsoft.SharePoint.Mobile.Controls.Label;
 using TextBox = Microsoft.SharePoint.Mobile.Controls.TextBox;
 
