@@ -318,7 +318,7 @@ namespace Microsoft.SharePoint
 
         private static NotSupportedException Unsupported(XElement element)
         {
-            return new NotSupportedException("CAML not supported here: " + element.ToString(SaveOptions.DisableFormatting));
+            return new NotSupportedException("The CAML element " + element.Name.LocalName + " is not supported here.");
         }
 
         public static string Stored(XElement item, string fieldName)

@@ -25,6 +25,7 @@ namespace RalteNix.BartarinSherkat
         }
 
 
+        [Personalizable(PersonalizationScope.Shared)]
         public string _SiteUrl
         {
             get;
@@ -32,12 +33,14 @@ namespace RalteNix.BartarinSherkat
         }
 
 
+        [Personalizable(PersonalizationScope.Shared)]
         public string _ListGuid
         {
             get;
             set;
         }
 
+        [Personalizable(PersonalizationScope.Shared)]
         public string _DispUrl
         {
             get;

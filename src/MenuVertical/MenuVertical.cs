@@ -39,22 +39,27 @@ namespace RalteNix.MenuVertical
 
             InitializeControl();
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _SiteUrl
         {
             get;set;
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _PersonalList {
             get;set;
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _ListName
         {
             get;set;
         }
 
+        [Personalizable(PersonalizationScope.Shared)]
         public string _Url
         {
             get;set;
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _Text
         {
             get;set;

@@ -26,7 +26,9 @@ namespace RalteNix.VWBoxItems
 
 
         //متغیر های تنظیم شده جهت نمایش در قالب
+        [Personalizable(PersonalizationScope.Shared)]
         public string _SiteUrl { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _ListName { get; set; }
 
 

@@ -27,7 +27,9 @@ namespace RalteNix.VWGraphicNetwork
 
             return new EditorPartCollection(base.CreateEditorParts(), editorParts);
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _SiteUrl { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _ListName { get; set; }
 
         public VWGraphicNetwork()

@@ -28,8 +28,11 @@ namespace RalteNix.WpStackedbar
 
             return new EditorPartCollection(base.CreateEditorParts(), editorParts);
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _SiteUrl { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _ListName { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _PersonalList { get; set; }
 
         public WpStackedbar()

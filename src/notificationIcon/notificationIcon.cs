@@ -31,12 +31,19 @@ namespace RalteNix.notificationIcon
 
             return new EditorPartCollection(base.CreateEditorParts(), editorParts);
         }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _SiteUrl { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _ListName { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _FavListName { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _FavQuery { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _FavFQuery { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _Favtagay { get; set; }
+        [Personalizable(PersonalizationScope.Shared)]
         public string _FavFtagay { get; set; }
        
 
