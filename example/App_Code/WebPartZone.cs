@@ -6,6 +6,7 @@
 // [Personalizable] properties in application state.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web;
@@ -76,7 +77,10 @@ namespace RalteNix.Example
             if (editor != null)
             {
                 writer.Write("<div class='toolpane'><h2>" + HttpUtility.HtmlEncode(edited.Title) + "</h2>");
-                editor.RenderControl(writer);
+                // Without indentation: Mono indents an empty textarea's closing tag, and a browser would post that back.
+                var editorHtml = new StringWriter();
+                editor.RenderControl(new HtmlTextWriter(editorHtml, ""));
+                writer.Write(editorHtml.ToString());
                 ok.RenderControl(writer);
                 writer.Write("</div>");
             }
