@@ -277,8 +277,13 @@ namespace RalteNix.Tests
         // The editor's text boxes in the part's tool pane, by their IDs.
         private Dictionary<string, string> Editor(string part)
         {
+            return EditorFields(PageServer.Get(server.Url + "?edit=" + part), part);
+        }
+
+        private static Dictionary<string, string> EditorFields(string pane, string part)
+        {
             string prefix = part + "_sampleEditorPart$";
-            return FormFields(PageServer.Get(server.Url + "?edit=" + part)).Where(f => f.Key.StartsWith(prefix, StringComparison.Ordinal))
+            return FormFields(pane).Where(f => f.Key.StartsWith(prefix, StringComparison.Ordinal))
                 .ToDictionary(f => f.Key.Substring(prefix.Length), f => f.Value);
         }
 
@@ -287,16 +292,23 @@ namespace RalteNix.Tests
         private void Edit(string part, Dictionary<string, string> changes, Action<string> check)
         {
             string paneUrl = server.Url + "?edit=" + part;
-            string prefix = part + "_sampleEditorPart$";
-            var original = Editor(part);
+            string pane = PageServer.Get(paneUrl);
+            var original = EditorFields(pane, part);
             try
             {
-                check(Post(paneUrl, PageServer.Get(paneUrl), changes.ToDictionary(c => prefix + c.Key, c => c.Value).Concat(Fields("OK", "OK")).ToDictionary(f => f.Key, f => f.Value)));
+                check(PressOk(paneUrl, pane, part, changes));
             }
             finally
             {
-                Post(paneUrl, PageServer.Get(paneUrl), original.ToDictionary(f => prefix + f.Key, f => f.Value).Concat(Fields("OK", "OK")).ToDictionary(f => f.Key, f => f.Value));
+                PressOk(paneUrl, PageServer.Get(paneUrl), part, original);
             }
+        }
+
+        private static string PressOk(string paneUrl, string pane, string part, Dictionary<string, string> editorFields)
+        {
+            var posted = editorFields.ToDictionary(f => part + "_sampleEditorPart$" + f.Key, f => f.Value);
+            posted["OK"] = "OK";
+            return Post(paneUrl, pane, posted);
         }
     }
 }
