@@ -25,13 +25,15 @@ namespace RalteNix.Tests
         }
 
         [Fact]
-        public void BartarinSherkat_ShowsCompaniesByOrderLinkedWhereTheyHaveAUrlUpToTheSetCount()
+        public void BartarinSherkat_ShowsCompaniesByOrderLinkedWhereTheyHaveAWebUrlUpToTheSetCount()
         {
             string part = Part(PageServer.Get(server.Url), "BartarinSherkat");
 
             Assert.Equal(new[] { "پارس", "سینا", "البرز", "زاگرس", "کیش", "خزر" }, Companies(part));
             Assert.Contains("href='http://pars.example/'><div class='bartarinthtd'><img style='width:35px' border='0' src='http://localhost:8080/Companies/pars.png'", part);
             Assert.Contains("<td class='Behtarintdright'><div class='bartarinthtd'><img style='width:35px' src='http://localhost:8080/Companies/sina.png'", part);
+            // A script link is no link.
+            Assert.Contains("<td class='Behtarintdright'><div class='bartarinthtd'><img style='width:35px' src='http://localhost:8080/Companies/zagros.png'", part);
             Assert.Equal(3, Regex.Matches(part, "<a target='_blank'").Count);
         }
 
@@ -55,14 +57,17 @@ namespace RalteNix.Tests
             // Target _self navigates, _blank opens a window.
             Assert.Contains("<li onclick=\"document.location='/'\"><a herf=#'  target='_self'><img src='/images/home.png' class='iconImage' />", part);
             Assert.Contains("<li onclick=\"window.open('/docs')\"><a herf='#'  target='_blank'>", part);
+            // A script link goes nowhere, in the top level and below it.
+            Assert.Contains("<li onclick=\"document.location='#'\"><a herf=#'  target='_Self'><span class='menuTitle'>گزارش‌ها", part);
+            Assert.Contains("<li onclick=\"document.location='#'\"><a herf='#' class='haschild firstli' Target='_Self'>فرم‌ها", part);
         }
 
         [Fact]
-        public void VWBoxItems_ShowsATileForEachItemInOrderClickableWhereItHasAUrl()
+        public void VWBoxItems_ShowsATileForEachItemInOrderClickableWhereItHasAWebUrl()
         {
             string part = Part(PageServer.Get(server.Url), "VWBoxItems");
 
-            Assert.Equal(new[] { "document.location='/forum'|انجمن", "document.location='/library'|کتابخانه", "|خبرگان" },
+            Assert.Equal(new[] { "document.location='/forum'|انجمن", "document.location='/library'|کتابخانه", "|خبرگان", "|پرسش‌ها" },
                 Regex.Matches(part, "<div (?:onclick=\"([^\"]*)\")? class='lp-content-block lp-content-advanced'>.*?<td class='ng-binding'>([^<]*)</td>")
                     .Cast<Match>().Select(m => m.Groups[1].Value + "|" + m.Groups[2].Value));
             Assert.Contains("<img src='http://localhost:8080/BoxItems/forum.png' class='lp-content-block img' />", part);
@@ -73,7 +78,7 @@ namespace RalteNix.Tests
         {
             string part = Part(PageServer.Get(server.Url), "VWChartPie");
 
-            Assert.Contains("data: [\n                ['جدید',3],['در حال انجام',1],['خالی',0],['کامل شده',1],\n", part);
+            Assert.Contains("data: [\n                ['جدید',3],['در حال انجام',1],['خالی',2],['کامل شده',1],\n", part);
         }
 
         [Fact]
@@ -93,7 +98,7 @@ namespace RalteNix.Tests
 
             Assert.Contains("<script> Highcharts.chart('containerbar', {", part);
             Assert.Contains("xAxis: { categories: ['تایید شده','در انتظار','خالی',]}", part);
-            Assert.Contains("series: [{name: '',data: [2,1,0,]}]", part);
+            Assert.Contains("series: [{name: '',data: [2,1,1,]}]", part);
         }
 
         [Fact]

@@ -78,7 +78,7 @@ namespace RalteNix.BartarinSherkat
                         {
                             string imgSrc = HttpUtility.HtmlAttributeEncode(myweb.Url + "/" + item.Url);
                             string title = HttpUtility.HtmlEncode(item.Title);
-                            if (item["Url"] != null)
+                            if (item["Url"] != null && WebLink.IsSafe(item["Url"].ToString()))
                             {
                                 tdconstracion += "<td class='Behtarintdright'><a target='_blank' href='" + HttpUtility.HtmlAttributeEncode(item["Url"].ToString()) + "'><div class='bartarinthtd'><img style='width:35px' border='0' src='" + imgSrc + "' class='BehtarinImg' /><div class='titlebehtarin'>" + title + "</div></div></a></td>";
                             }

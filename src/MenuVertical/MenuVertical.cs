@@ -159,6 +159,7 @@ namespace RalteNix.MenuVertical
                     {
                         ImageUrl = Oitem["ImgIcon"] != null ? "<img src='" + HttpUtility.HtmlEncode(Oitem["ImgIcon"].ToString()) + "' class='iconImage' />" : "";
                         AddressUrl = Oitem["AddressUrl"] != null ? new SPFieldUrlValue(Oitem["AddressUrl"].ToString()).Url : "#";
+                        if (!WebLink.IsSafe(AddressUrl)) AddressUrl = "#";
                         Target= Oitem["Target"]!=null?Oitem["Target"].ToString():"_Self";
                         ontrigger = Target.ToLower()=="_self"?"onclick=\"document.location='" + ScriptString(AddressUrl) + "'\"":"onclick=\"window.open('" + ScriptString(AddressUrl) + "')\"";
                         itemschild = OrderItemList.FindAll(m => (m["Child"] != null ? new SPFieldLookupValue(m["Child"].ToString()).LookupId : 0) == Oitem.ID).ToList();
@@ -193,6 +194,7 @@ namespace RalteNix.MenuVertical
             {
                 ImageUrl = Oitem["ImgIcon"] != null ? "<img src='" + HttpUtility.HtmlEncode(Oitem["ImgIcon"].ToString()) + "' class='iconImage' />" : "";
                 AddressUrl = Oitem["AddressUrl"] != null ? new SPFieldUrlValue(Oitem["AddressUrl"].ToString()).Url : "#";
+                if (!WebLink.IsSafe(AddressUrl)) AddressUrl = "#";
                 Target= Oitem["Target"]!=null?Oitem["Target"].ToString():"_Self";
                 ontrigger= Target.ToLower()=="_self"?"onclick=\"document.location='" + ScriptString(AddressUrl) + "'\"":"onclick=\"window.open('" + ScriptString(AddressUrl) + "')\"";
 

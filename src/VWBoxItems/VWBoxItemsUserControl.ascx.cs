@@ -66,7 +66,7 @@ namespace RalteNix.VWBoxItems
                                 foreach (SPListItem item in items)
                                 {
 
-                                    link = item["Url"] != null ?
+                                    link = item["Url"] != null && WebLink.IsSafe(item["Url"].ToString()) ?
                                                   "onclick=\"document.location='" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(item["Url"].ToString())) + "'\"" : "";
                                     output = output +
                                         "<div " + link + " class='lp-content-block lp-content-advanced'><table  cellspacing='0' celppading='0' class='tdicond'><tr><td class='image-panel'><img src='" +

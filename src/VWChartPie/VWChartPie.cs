@@ -65,11 +65,11 @@ namespace RalteNix.VWChartPie
                         foreach (var g in groups)
                         {
                             query = new SPQuery();
-                            query.Query = @"<Where>
+                            query.Query = @"<Where>" + (g.Key == "خالی" ? "<Or><IsNull><FieldRef Name='Status' /></IsNull>" : "") + @"
                                             <Eq>
                                               <FieldRef Name='Status' />
                                               <Value Type='Text'>" + System.Security.SecurityElement.Escape(g.Key) + @"</Value>
-                                            </Eq>
+                                            </Eq>" + (g.Key == "خالی" ? "</Or>" : "") + @"
                                           </Where>
                                           <OrderBy>
                                             <FieldRef Name='Status' Ascending='TRUE' />

@@ -92,12 +92,16 @@ namespace RalteNix.WpStackedbar
                             foreach (var g in groups)
                             {
                                 query = new SPQuery();
-                                query.Query = @"<Where>
+                                query.Query = @"<Where><And>
+                                        <Eq>
+                                          <FieldRef Name='UserInformation' LookupId='TRUE' />
+                                          <Value Type='Lookup'>" + userInformations[0].ID + @"</Value>
+                                        </Eq>" + (g.Key == "خالی" ? "<Or><IsNull><FieldRef Name='Status' /></IsNull>" : "") + @"
                                         <Eq>
                                           <FieldRef Name='Status' />
                                           <Value Type='Text'>"+System.Security.SecurityElement.Escape(g.Key)+ @"</Value>
-                                        </Eq>
-                                      </Where>
+                                        </Eq>" + (g.Key == "خالی" ? "</Or>" : "") + @"
+                                      </And></Where>
                                       <OrderBy>
                                         <FieldRef Name='Status' Ascending='TRUE' />
                                       </OrderBy>";

@@ -120,7 +120,10 @@ namespace RalteNix.notificationIcon
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Literal1.Text = HttpUtility.HtmlEncode(ex.Message);
+            }
         }
     }
 }
