@@ -359,14 +359,3 @@ namespace Microsoft.SharePoint
         }
     }
 }
-
-namespace Microsoft.SharePoint.Mobile.Controls
-{
-    public class Label : System.Web.UI.WebControls.Label
-    {
-    }
-
-    public class TextBox : System.Web.UI.WebControls.TextBox
-    {
-    }
-}

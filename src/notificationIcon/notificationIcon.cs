@@ -6,7 +6,6 @@ using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
 using System.ComponentModel;
 using System.Collections.Generic;
-using Microsoft.SharePoint.Mobile.Controls;
 using Microsoft.SharePoint;
 using System.Web;
 using System.Web.UI.WebControls;

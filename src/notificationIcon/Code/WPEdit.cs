@@ -4,9 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Mobile.Controls;
-using Label = Microsoft.SharePoint.Mobile.Controls.Label;
-using TextBox = Microsoft.SharePoint.Mobile.Controls.TextBox;
 
 namespace RalteNix.notificationIcon.Code
 {
