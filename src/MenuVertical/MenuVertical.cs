@@ -152,7 +152,6 @@ namespace RalteNix.MenuVertical
                                                     spQuery.Query = "<Where><Or><Eq><FieldRef Name='UserGroup' /><Value Type='Integer'><UserID/></Value></Eq><Or><Membership Type='CurrentUserGroups'><FieldRef Name='UserGroup'/></Membership><IsNull><FieldRef Name='UserGroup' /></IsNull></Or></Or></Where><OrderBy><FieldRef Name='OrderBy' Ascending='TRUE' /></OrderBy>";                    
 
                     List<SPListItem> OrderItemList = oPaymentKind.GetItems(spQuery).Cast<SPListItem>().ToList();
-                    int counter=1;
                     List<SPListItem> itemsall = OrderItemList.FindAll(m => m["Child"] == null).ToList();
                     List<SPListItem> itemschild=null;
                     foreach (SPListItem Oitem in itemsall)

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
 using System.Web.UI.WebControls;
 
-using Microsoft.SharePoint;
-using System.Web.UI.WebControls.WebParts;
 using System.Data;
 using System.Linq;
 using RalteNix.WpStackedbar.Code;

@@ -6,10 +6,7 @@ using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
 using System.ComponentModel;
 using System.Collections.Generic;
-using Microsoft.SharePoint;
 using System.Web;
-using System.Web.UI.WebControls;
-using System.Web.UI;
 
 namespace RalteNix.notificationIcon
 {
