@@ -16,12 +16,12 @@ namespace RalteNix.BartarinSherkat
     {
         public override EditorPartCollection CreateEditorParts()
         {
-            var pages = new List<EditorPart>();          
+            var editorParts = new List<EditorPart>();          
             var customEditorPart = new RalteNix.BartarinSherkat.Code.WPEdit();
             customEditorPart.ID = this.ID + "_sampleEditorPart";
             customEditorPart.Title = "انتخاب ستون های خواسته شده";
-            pages.Add(customEditorPart);
-            return new EditorPartCollection(base.CreateEditorParts(), pages);
+            editorParts.Add(customEditorPart);
+            return new EditorPartCollection(base.CreateEditorParts(), editorParts);
         }
 
 

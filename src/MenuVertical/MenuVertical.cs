@@ -67,10 +67,10 @@ namespace RalteNix.MenuVertical
         #endregion
         public override EditorPartCollection CreateEditorParts()
         {
-            var zones = new List<EditorPart> {
+            var editorParts = new List<EditorPart> {
                 new code.WPEdit { ID = ID + "_sampleEditorPart", Title = "انتخاب ستون های خواسته شده"},
                                              };
-            return new EditorPartCollection(base.CreateEditorParts(), zones);
+            return new EditorPartCollection(base.CreateEditorParts(), editorParts);
         } 
 
         #region Control & Web Parts Events
@@ -145,13 +145,12 @@ namespace RalteNix.MenuVertical
                     var ImageUrl = "";
                     var Target="";
                     var ontrigger="";
-                    SPList oPaymentKind = null;
-                    oPaymentKind = web.Lists[new Guid(_ListName)];
+                    SPList menuList = web.Lists[new Guid(_ListName)];
 
                     SPQuery spQuery = new SPQuery();
                                                     spQuery.Query = "<Where><Or><Eq><FieldRef Name='UserGroup' /><Value Type='Integer'><UserID/></Value></Eq><Or><Membership Type='CurrentUserGroups'><FieldRef Name='UserGroup'/></Membership><IsNull><FieldRef Name='UserGroup' /></IsNull></Or></Or></Where><OrderBy><FieldRef Name='OrderBy' Ascending='TRUE' /></OrderBy>";                    
 
-                    List<SPListItem> OrderItemList = oPaymentKind.GetItems(spQuery).Cast<SPListItem>().ToList();
+                    List<SPListItem> OrderItemList = menuList.GetItems(spQuery).Cast<SPListItem>().ToList();
                     List<SPListItem> itemsall = OrderItemList.FindAll(m => m["Child"] == null).ToList();
                     List<SPListItem> itemschild=null;
                     foreach (SPListItem Oitem in itemsall)
@@ -165,7 +164,7 @@ namespace RalteNix.MenuVertical
                         if (itemschild.Count != 0)
                         {
 
-                            bulder += "<li "+ontrigger+"><a herf='#'  target='"+HttpUtility.HtmlEncode(Target)+"'>" + ImageUrl + "<span class='menuTitle'>" + HttpUtility.HtmlEncode(Oitem.Title) + "</span></a><ul class='submenu'>" + childloop(OrderItemList, itemschild, Oitem, oPaymentKind) + "</ul></li>";
+                            bulder += "<li "+ontrigger+"><a herf='#'  target='"+HttpUtility.HtmlEncode(Target)+"'>" + ImageUrl + "<span class='menuTitle'>" + HttpUtility.HtmlEncode(Oitem.Title) + "</span></a><ul class='submenu'>" + childloop(OrderItemList, itemschild, Oitem, menuList) + "</ul></li>";
                         }
 
                         else
@@ -180,7 +179,7 @@ namespace RalteNix.MenuVertical
             Literal1.Text = bulder;
         }
 
-        public string childloop(List<SPListItem> itemsall, List<SPListItem> itemschild, SPListItem oitem, SPList oPaymentKind)
+        public string childloop(List<SPListItem> itemsall, List<SPListItem> itemschild, SPListItem oitem, SPList menuList)
         {
             bulder = "";
             string AddressUrl = "";
@@ -200,7 +199,7 @@ namespace RalteNix.MenuVertical
                 itemchildloop = itemsall.FindAll(m => (m["Child"] != null ? new SPFieldLookupValue(m["Child"].ToString()).LookupId : 0) == Oitem.ID).ToList();
                 if (itemchildloop.Count != 0)
                 {
-                    bulder += "<li " + ontrigger + "><a herf='#' class='haschild firstli' Target='"+HttpUtility.HtmlEncode(Target)+"'>" + HttpUtility.HtmlEncode(Oitem.Title) + "</a><ul>" + childloop(itemsall, itemchildloop, Oitem, oPaymentKind) + "</ul></li>";
+                    bulder += "<li " + ontrigger + "><a herf='#' class='haschild firstli' Target='"+HttpUtility.HtmlEncode(Target)+"'>" + HttpUtility.HtmlEncode(Oitem.Title) + "</a><ul>" + childloop(itemsall, itemchildloop, Oitem, menuList) + "</ul></li>";
                 }
                 else
                 {
@@ -265,7 +264,6 @@ namespace RalteNix.MenuVertical
             Button1.ID = "Button1";
             Button1.CssClass = "clickmenu";
             Button1.Text = "Button";
-            Button1.Click -= Button1_Click;
             Button1.Click += Button1_Click;
 
             Label1 = CreateLabel("Label1");

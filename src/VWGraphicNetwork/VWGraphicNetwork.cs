@@ -58,11 +58,11 @@ namespace RalteNix.VWGraphicNetwork
                         SPQuery query=null;
                         SPListItemCollection citems = null;
                         var groups = items.GroupBy(item => item.Title).ToList();
-                        var _count = "";
+                        var _links = "";
 
                         foreach (var g in groups)
                         {
-                            _count += "['مدیریت دانش', '" + System.Web.HttpUtility.JavaScriptStringEncode(g.Key) + "']," ;
+                            _links += "['مدیریت دانش', '" + System.Web.HttpUtility.JavaScriptStringEncode(g.Key) + "']," ;
                             query = new SPQuery();
                             query.Query = @"<Where>
                                             <Eq>
@@ -79,13 +79,13 @@ namespace RalteNix.VWGraphicNetwork
                             citems = list.GetItems(query);
                             foreach (SPListItem citem in citems)
                             {
-                                _count += "['"+ System.Web.HttpUtility.JavaScriptStringEncode(g.Key) + "', '" + System.Web.HttpUtility.JavaScriptStringEncode(citem["Branch2"] != null ? citem["Branch2"].ToString():"") +  "'],";
+                                _links += "['"+ System.Web.HttpUtility.JavaScriptStringEncode(g.Key) + "', '" + System.Web.HttpUtility.JavaScriptStringEncode(citem["Branch2"] != null ? citem["Branch2"].ToString():"") +  "'],";
                             }
                         }
 
 
 
-                        Literal1.Text = _count;
+                        Literal1.Text = _links;
                     }
                 }
             }

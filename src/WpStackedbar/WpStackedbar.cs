@@ -66,7 +66,7 @@ namespace RalteNix.WpStackedbar
                         var userInformations = personalList.GetItems(query);
                         if (userInformations.Count != 0)
                         {
-                            var _Alist = web.Lists[new Guid(_ListName)];
+                            var list = web.Lists[new Guid(_ListName)];
                             
                            
                             query = new SPQuery();
@@ -79,7 +79,7 @@ namespace RalteNix.WpStackedbar
 
 
 
-                            var items = _Alist.GetItems(query).Cast<SPListItem>().ToList();
+                            var items = list.GetItems(query).Cast<SPListItem>().ToList();
 
                             SPListItemCollection bitems = null;
 
@@ -106,7 +106,7 @@ namespace RalteNix.WpStackedbar
 
 
 
-                                bitems = _Alist.GetItems(query);
+                                bitems = list.GetItems(query);
                                 _count += bitems.Count + ",";
                                 groupname += "'"+System.Web.HttpUtility.JavaScriptStringEncode(g.Key)+"',";
                             }
